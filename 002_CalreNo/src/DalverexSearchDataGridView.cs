@@ -148,6 +148,9 @@ namespace CalreNo
             this.dgv.GridColor = Color.AliceBlue;
             this.dgv.BackgroundColor = Color.AliceBlue;
             this.dgv.DataSource = null;
+            // Under Mono the first binding otherwise makes the form's BindingContext, which rebinds
+            // this grid too and moves its current cell to the first row.
+            this.dgv.BindingContext = new BindingContext();
             this.dgv.DefaultCellStyle.BackColor = Color.FromArgb(189, 214, 247);
 
 
@@ -363,11 +366,11 @@ namespace CalreNo
 
                     if (this.Height - rect.Y < CurrentRow.Height * 4)
                     {
-                        panelMoveY += (rect.Y + CurrentRow.Height);
+                        panelMoveY += (rect.Y - 4 * CurrentRow.Height);
                     }
                     else
                     {
-                        panelMoveY += (rect.Y - 4 * CurrentRow.Height);
+                        panelMoveY += (rect.Y + CurrentRow.Height);
                     }
 
 
@@ -623,6 +626,8 @@ namespace CalreNo
         {
             if (Rows.Count > 0)
             {
+                // Mono keeps earlier rows selected beside the last one unless cleared.
+                ClearSelection();
                 Rows[Rows.Count - 1].Selected = true;
                 SetCurrentCellAddressCore(0, Rows.Count - 1, false, false, false);
                 SetSelectedCellCore(0, Rows.Count - 1, true);

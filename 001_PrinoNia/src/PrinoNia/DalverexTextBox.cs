@@ -279,8 +279,7 @@ namespace PrinoNia
         }
 
         /// <summary>
-        /// tipInfo is never assigned, so the search for the parent Form has no effect and the tip
-        /// text is never shown.
+        /// Finds the parent Form once and takes its DalverexTxtTipInfo as the tip label.
         /// </summary>
         private void showTipInfo(string p)
         {
@@ -291,6 +290,13 @@ namespace PrinoNia
                 {
                     if ((c as Form) != null)
                     {
+                        foreach (Control t in c.Controls)
+                        {
+                            if (t is CalreNo.DalverexTxtTipInfo)
+                            {
+                                tipInfo = (Label)t;
+                            }
+                        }
                         break;
                     }
                     c = c.Parent;

@@ -72,6 +72,7 @@ namespace PrinoNia
             }
             set
             {
+                _DataSourceHiddenFirstCol = value;
                 DtDataSource(value);
             }
         }

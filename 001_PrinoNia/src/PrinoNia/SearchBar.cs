@@ -304,7 +304,8 @@ namespace PrinoNia
                     int selectIndex = dgv.SelectedRows[0].Index;
                     if (dgv.Rows.Count-1 > selectIndex)
                     {
-                       
+                        // Mono keeps the old row selected beside the new one unless cleared.
+                        dgv.ClearSelection();
                         dgv.Rows[selectIndex + 1].Selected = true;
                         // Scrolls so the chosen row is the top visible row.
                         dgv.FirstDisplayedScrollingRowIndex = selectIndex + 1;
@@ -319,6 +320,7 @@ namespace PrinoNia
                     int selectIndex = dgv.SelectedRows[0].Index;
                     if (selectIndex > 0)
                     {
+                        dgv.ClearSelection();
                         dgv.Rows[selectIndex - 1].Selected = true;
                         dgv.FirstDisplayedScrollingRowIndex = selectIndex - 1;
                     }
