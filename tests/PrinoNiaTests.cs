@@ -161,6 +161,10 @@ namespace Tests
                 bar.Text = "a";
                 Shown.Call(bar, "OnKeyDown", new KeyEventArgs(Keys.Escape));
                 Assert.False(bar.IsShow);
+                bar.Text = "ap";
+                form.ActiveControl = bar;
+                form.ActiveControl = grid;
+                Assert.True(bar.IsShow);
                 grid.CurrentCell = grid[1, 0];
                 Shown.Call(grid, "OnCellDoubleClick", new DataGridViewCellEventArgs(1, 0));
                 Assert.Equal("Apple", chosen);

@@ -279,7 +279,7 @@ namespace PrinoNia
         }
 
         /// <summary>
-        /// Finds the parent Form once and takes its DalverexTxtTipInfo as the tip label.
+        /// While no tip label is known, finds the parent Form and takes its DalverexTxtTipInfo.
         /// </summary>
         private void showTipInfo(string p)
         {

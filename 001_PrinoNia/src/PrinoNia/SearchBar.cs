@@ -304,6 +304,7 @@ namespace PrinoNia
                     int selectIndex = dgv.SelectedRows[0].Index;
                     if (dgv.Rows.Count-1 > selectIndex)
                     {
+                       
                         // Mono keeps the old row selected beside the new one unless cleared.
                         dgv.ClearSelection();
                         dgv.Rows[selectIndex + 1].Selected = true;
@@ -372,8 +373,9 @@ namespace PrinoNia
            
             try
             {
-                // Focus moving into the grid or panel keeps the panel open.
-                if (!dgv.Focused && !dgvPanel.Focused)
+                // Focus moving into the grid or panel keeps the panel open. Under Mono the grid is
+                // not focused yet when Leave runs, but is already the form's active control.
+                if (!dgv.Focused && !dgvPanel.Focused && FindForm().ActiveControl != dgv)
                 {
                     if (this.Text == "")
                     {
