@@ -78,11 +78,15 @@ namespace Example
             };
             entry.Accept = delegate
             {
+                entry.IsAcceptSuccess = entry.dgv.SelectedRows.Count > 0;
+                if (!entry.IsAcceptSuccess)
+                {
+                    return;
+                }
                 object name = entry.GetDgvData("name"), id = entry.GetDgvData("id");
                 entry.EndEdit();
                 entry.CurrentRow.Cells[0].Value = name;
                 entry.CurrentRow.Cells[1].Value = id;
-                entry.IsAcceptSuccess = true;
             };
 
             // 编辑表格
