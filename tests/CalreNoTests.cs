@@ -17,24 +17,32 @@ namespace Tests
             DalverexTxtTipInfo tip = new DalverexTxtTipInfo();
             using (Shown.Form(tip))
             {
-                float size = tip.Font.Size;
-                tip.Text = "Qty 只能输入整数";
-                bool grew = false;
-                for (int i = 0; i < 200 && !grew; i++)
+                float size = tip.Font.Size, largest = 0;
+                int changes = 0;
+                bool elsewhere = false;
+                tip.FontChanged += delegate
                 {
-                    Thread.Sleep(1);
-                    grew = tip.Font.Size > size;
-                }
-                Assert.True(grew);
-                Shown.Pump(300);
+                    changes++;
+                    largest = Math.Max(largest, tip.Font.Size);
+                    elsewhere |= tip.InvokeRequired;
+                };
+                tip.Text = "Qty 只能输入整数";
+                Shown.Pump(400);
+                Assert.True(largest > size);
+                Assert.False(elsewhere);
+                int once = changes;
+                tip.Text = "a";
+                tip.Text = "b";
+                Shown.Pump(600);
+                Assert.Equal(3 * once, changes);
                 tip.Text = "";
                 Assert.Equal("", tip.Text);
             }
         }
 
-        static DalverexSearchDataGridView Entry(int height)
+        static DalverexSearchDataGridView Entry(int height, DalverexSearchDataGridView grid = null)
         {
-            DalverexSearchDataGridView grid = new DalverexSearchDataGridView(new Container());
+            grid = grid ?? new DalverexSearchDataGridView(new Container());
             grid.Size = new Size(400, height);
             grid.Columns.Add("name", "Name");
             grid.Columns.Add("id", "Id");
@@ -108,7 +116,7 @@ namespace Tests
         [Fact]
         public void PopupOpensAboveTheLastRowOfAShortGridWithItsButtons()
         {
-            DalverexSearchDataGridView grid = Entry(130);
+            DalverexSearchDataGridView grid = Entry(130, new DalverexSearchDataGridView());
             Button add = new Button(), skip = new Button();
             using (Shown.Form(grid))
             {
@@ -127,6 +135,26 @@ namespace Tests
                 Assert.Same(popup, add.Parent);
                 Assert.True(add.Visible && skip.Visible);
                 Assert.True(popup.Controls.OfType<Label>().Single(l => l.Text == "No such item").Visible);
+            }
+        }
+
+        [Fact]
+        public void EntryGridSkipsHiddenCells()
+        {
+            DalverexSearchDataGridView grid = Entry(300);
+            grid.Columns.Add("qty", "Qty");
+            grid.Columns.Add("note", "Note");
+            using (Shown.Form(grid))
+            {
+                grid.Columns["id"].Visible = false;
+                grid.Columns["note"].Visible = false;
+                grid.Rows.Add();
+                Shown.Key(grid, Keys.Right);
+                Assert.Equal(new Point(2, 0), grid.CurrentCellAddress);
+                Shown.Key(grid, Keys.Right);
+                Assert.Equal(new Point(0, 1), grid.CurrentCellAddress);
+                Shown.Key(grid, Keys.Left);
+                Assert.Equal(new Point(2, 0), grid.CurrentCellAddress);
             }
         }
 

@@ -27,7 +27,7 @@ namespace Tests
         {
             DalverexTextBox box = new DalverexTextBox();
             box.TextType = type;
-            using (Shown.Form(box))
+            using (Shown.Form(new TextBox(), box))
             {
                 box.Text = bad;
                 Assert.True(box.isError);
@@ -105,8 +105,12 @@ namespace Tests
 
                 form.ActiveControl = box;
                 Assert.Equal(Color.FromArgb(200, 226, 234), box.BackColor);
+                box.Text = " New ";
+                Assert.Equal("New ", box.Text);
+                box.Text += "York ";
                 form.ActiveControl = other;
                 Assert.Equal(Color.White, box.BackColor);
+                Assert.Equal("New York", box.Text);
                 form.ActiveControl = box;
                 box.Enabled = false;
                 Assert.Equal(Color.White, box.BackColor);
@@ -159,6 +163,9 @@ namespace Tests
                 Assert.False(bar.IsShow);
 
                 bar.Text = "a";
+                KeyEventArgs left = new KeyEventArgs(Keys.Left);
+                Shown.Call(bar, "OnKeyDown", left);
+                Assert.False(left.Handled);
                 Shown.Call(bar, "OnKeyDown", new KeyEventArgs(Keys.Escape));
                 Assert.False(bar.IsShow);
                 bar.Text = "ap";
@@ -177,13 +184,15 @@ namespace Tests
                 Assert.False(bar.IsShow);
                 form.ActiveControl = bar;
                 Assert.Equal("", bar.Text);
+                bar.ClearDgvRows();
+                Assert.Equal(0, bar.GetDgvRowsCount());
             }
         }
 
         [Fact]
         public void SearchBarPlacesItsPanelByShowType()
         {
-            SearchBar bar = new SearchBar(new Container());
+            SearchBar bar = new SearchBar();
             bar.Location = new Point(10, 200);
             bar.Width = 100;
             Panel holder = new Panel();
@@ -281,6 +290,12 @@ namespace Tests
                 Assert.Equal(r, carve.GetBounds());
                 Assert.True(carve.IsVisible(50, 2));
                 Assert.False(carve.IsVisible(50, 20));
+            }
+            Type tools = typeof(SolvofenControl).Assembly.GetType("PrinoNia.GraphicsTools");
+            using (GraphicsPath bottom = (GraphicsPath)tools.GetMethod("CreateBottomRoundRectangle").Invoke(null, new object[] { new Rectangle(0, 0, 100, 40), 10 }))
+            {
+                Assert.True(bottom.IsVisible(1, 1) && bottom.IsVisible(98, 1));
+                Assert.False(bottom.IsVisible(1, 39));
             }
         }
     }

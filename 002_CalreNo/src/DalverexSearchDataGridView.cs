@@ -100,8 +100,7 @@ namespace CalreNo
         {
             get { return labText; }
             set { labText = value;
-            // The parameterless constructor never creates the label, so the text is then kept only
-            // in labText.
+            // The text is kept in labText as well as shown on the label.
             if (lab != null)
             {
                 lab.Text = value;
@@ -115,10 +114,12 @@ namespace CalreNo
 
 
 
+        /// <summary>
+        /// Builds the popup through the container constructor, in a container of its own.
+        /// </summary>
         public DalverexSearchDataGridView()
+            : this(new Container())
         {
-            InitializeComponent();
-
         }
 
         public DalverexSearchDataGridView(IContainer container)
@@ -226,31 +227,32 @@ namespace CalreNo
 
                 if (flag == CurrentCellMoveFlag.LEFT)
                 {
-                    if (columnstep != 0)
+                    if (columnstep - step >= 0)
                     {
                         columnstep -= step;
                     }
                     else
                     {
-                        // From the first column, LEFT wraps to the last column of an earlier row.
-                        // With 5 columns and step 1, row 3 column 0 goes to row 2 column 4.
-                        rowstep -= step;
-                        columnstep = Columns.Count - 1;
+                        // Past the first column, LEFT wraps to the end of the row before, counting
+                        // on from its last column. With 5 columns and step 1, row 3 column 0 goes to
+                        // row 2 column 4.
+                        rowstep -= 1;
+                        columnstep += Columns.Count - step;
                     }
 
 
                 }
                 else if (flag == CurrentCellMoveFlag.RIGHT)
                 {
-                    if (columnstep != Columns.Count - 1)
+                    if (columnstep + step < Columns.Count)
                     {
                         columnstep += step;
                     }
                     else
                     {
-                        // From the last column, RIGHT wraps to column 0 of a later row.
-                        rowstep += step;
-                        columnstep = 0;
+                        // Past the last column, RIGHT wraps to the start of the next row.
+                        rowstep += 1;
+                        columnstep += step - Columns.Count;
                     }
 
 
@@ -271,7 +273,7 @@ namespace CalreNo
 
                 // A hidden target cell is skipped by restarting from the same current cell with a
                 // step one larger.
-                if (columnstep - 1 != 0 && columnstep + 1 != Columns.Count - 1 && !Rows[rowstep].Cells[columnstep].Visible)
+                if (!Rows[rowstep].Cells[columnstep].Visible)
                 {
                     MoveCurrentCellAndEdit(flag, step+1);
                     return;

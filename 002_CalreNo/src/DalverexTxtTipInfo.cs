@@ -48,15 +48,37 @@ namespace CalreNo
                 // size need not match the starting size.
                 for (i = 0; i < 1.2; i += 0.2f)
                 {
-                    Font = new Font(Font.FontFamily, Font.Size + i);
+                    SetFontSize(Font.Size + i);
                     Thread.Sleep(10);
                 }
                 for (i = 1; i > 0.2; i -= 0.2f)
                 {
-                    Font = new Font(Font.FontFamily, Font.Size - i);
+                    SetFontSize(Font.Size - i);
                     Thread.Sleep(10);
                 }
-                thread.Abort();
+                Thread.CurrentThread.Abort();
+            }
+        }
+
+        /// <summary>
+        /// Sets the font on the thread that owns the label's window, once it has one. A step that
+        /// finds the window closed meanwhile is dropped.
+        /// </summary>
+        private void SetFontSize(float size)
+        {
+            if (IsHandleCreated && InvokeRequired)
+            {
+                try
+                {
+                    Invoke(new Action<float>(SetFontSize), size);
+                }
+                catch (InvalidOperationException)
+                {
+                }
+            }
+            else
+            {
+                Font = new Font(Font.FontFamily, size);
             }
         }
         public DalverexTxtTipInfo(System.ComponentModel.IContainer container)

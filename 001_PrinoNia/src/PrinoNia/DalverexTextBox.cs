@@ -75,7 +75,7 @@ namespace PrinoNia
 
         private tType _TextType = tType.All;
         [Description("要求内容的数据类型")]
-        [DefaultValue("All")]
+        [DefaultValue(tType.All)]
         public tType TextType
         {
             get { return _TextType; }
@@ -96,7 +96,7 @@ namespace PrinoNia
 
         private Color _borderColor = SystemColors.ControlDarkDark;
         [Description("文本框的边框颜色")]
-        [DefaultValue(typeof(Color), "ControlText")]
+        [DefaultValue(typeof(Color), "ControlDarkDark")]
         public Color BorderColor
         {
             get { return _borderColor; }
@@ -109,9 +109,9 @@ namespace PrinoNia
 
         public DalverexTextBox()
         {
-            // UserPaint and double buffering are turned on here; the container constructor skips
-            // these styles.
-            this.SetStyle(ControlStyles.UserPaint, true);
+            // Double buffering is turned on here; the container constructor skips these styles.
+            // UserPaint stays off, as the native edit control paints its own text.
+            this.SetStyle(ControlStyles.UserPaint, false);
             this.SetStyle(ControlStyles.AllPaintingInWmPaint, true);
             this.SetStyle(ControlStyles.DoubleBuffer, true);
             this.SetStyle(ControlStyles.ResizeRedraw, true);
@@ -147,9 +147,9 @@ namespace PrinoNia
         private void DalverexTextBox_TextChanged(object sender, EventArgs e)
         {
             // Assigning the trimmed text raises TextChanged again, which is harmless because the
-            // second pass leaves the text unchanged. Leading and trailing spaces can never be
-            // kept.
-            this.Text = this.Text.Trim();
+            // second pass leaves the text unchanged. While the box has focus a trailing space is
+            // kept, so words can be typed apart; Leave trims it.
+            this.Text = this.Focused ? this.Text.TrimStart() : this.Text.Trim();
             // Empty input is never an error here, even when IsCanNull is false; that flag only
             // affects what WndProc draws.
             if (this.Text == null || this.Text == "")
@@ -371,6 +371,7 @@ namespace PrinoNia
 
         private void DalverexTextBox_Leave(object sender, EventArgs e)
         {
+            this.Text = this.Text.Trim();
             this.BackColor = Color.White;
         }
 

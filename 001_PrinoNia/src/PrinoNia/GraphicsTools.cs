@@ -63,14 +63,15 @@ namespace PrinoNia
             int w = rectangle.Width;
             int h = rectangle.Height;
             int d = radius << 1;
-            path.AddLine(l + radius, t, l + w - radius, t);
-            path.AddLine(l + w, t + radius, l + w, t + h - radius);
+            // Only the bottom corners are arcs; the top edge meets the sides at square corners.
+            path.AddLine(l, t, l + w, t);
+            path.AddLine(l + w, t, l + w, t + h - radius);
             // Sweeping 0 to 90 draws the bottom-right quarter, and 90 to 180 below draws the
             // bottom-left.
             path.AddArc(l + w - d, t + h - d, d, d, 0, 90);
             path.AddLine(l + w - radius, t + h, l + radius, t + h);
             path.AddArc(l, t + h - d, d, d, 90, 90);
-            path.AddLine(l, t + h - radius, l, t + radius);
+            path.AddLine(l, t + h - radius, l, t);
             path.CloseFigure();
             return path;
         }

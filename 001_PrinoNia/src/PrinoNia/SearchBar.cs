@@ -39,13 +39,11 @@ namespace PrinoNia
         private System.ComponentModel.IContainer components = null;
         private System.ComponentModel.IContainer myContainer;
         /// <summary>
-        /// Creates neither the grid nor the panel; only the container constructor does, and the
-        /// handlers below use dgvPanel without a null check.
+        /// Builds the grid and panel through the container constructor, in a container of its own.
         /// </summary>
         public SearchBar()
+            : this(new Container())
         {
-            InitializeComponent();
-
         }
 
         //设置DataGridView
@@ -278,7 +276,8 @@ namespace PrinoNia
         //搜索框的键盘事件
         private void SearchBar_KeyDown(Object sender, KeyEventArgs e)
         {
-            e.Handled = true;
+            // Only the keys handled below are kept from the box; the others still edit and move.
+            e.Handled = e.KeyData == Keys.Return || e.KeyData == Keys.Down || e.KeyData == Keys.Up || e.KeyData == Keys.Escape;
             //回车
             if (e.KeyData == Keys.Return)
             {
@@ -445,8 +444,9 @@ namespace PrinoNia
         {
             if (dgv != null)
             {
-                // Rows.Clear throws InvalidOperationException while the grid is bound through
-                // dgvRebing.
+                // A grid bound through dgvRebing is emptied by dropping its table; Rows.Clear
+                // would throw InvalidOperationException.
+                dgv.DataSource = null;
                 dgv.Rows.Clear();
             }
         }

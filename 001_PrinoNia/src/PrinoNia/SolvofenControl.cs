@@ -67,7 +67,7 @@ namespace PrinoNia
             getpath.AddBezier(x + w - r1, y, x + w, y, x + w, y + r1, x + w, y + r1);
             getpath.AddLine(x + w, y + r1, x + w, y + h - r1);
             getpath.AddBezier(x + w, y + h - r1, x + w, y + h, x + w - r1, y + h, x + w - r1, y + h);
-            getpath.AddLine(x + w - r3, y + h, x + r1, y + h);
+            getpath.AddLine(x + w - r1, y + h, x + r1, y + h);
             getpath.AddBezier(x + r1, y + h, x, y + h, x, y + h - r1, x, y + h - r1);
             getpath.AddLine(x, y + h - r1, x, y + r1);
 
@@ -79,7 +79,7 @@ namespace PrinoNia
             w = r.Width - r3 * 2;
             h = r.Height - r3 * 2;
             getpath.AddBezier(x, y + r2, x, y, x + r2, y, x + r2, y);
-            getpath.AddLine(x + r1, y, x + w - r2, y);
+            getpath.AddLine(x + r2, y, x + w - r2, y);
             getpath.AddBezier(x + w - r2, y, x + w, y, x + w, y + r2, x + w, y + r2);
             getpath.AddLine(x + w, y + r2, x + w, y + h - r2);
             getpath.AddBezier(x + w, y + h - r2, x + w, y + h, x + w - r2, y + h, x + w - r2, y + h);

@@ -43,17 +43,25 @@ namespace PrinoNia
 
                 if (hdc != IntPtr.Zero)
                 {
-                    Graphics graphic = Graphics.FromHdc(hdc);
-                    // Width and height are taken as the window size, so the border lands on the
-                    // outermost pixels.
-                    Rectangle recf = new Rectangle(0, 0, width, height);
-                    ControlPaint.DrawBorder(graphic, recf, _borderColor, ButtonBorderStyle.Solid);
+                    try
+                    {
+                        using (Graphics graphic = Graphics.FromHdc(hdc))
+                        {
+                            // Width and height are taken as the window size, so the border lands
+                            // on the outermost pixels.
+                            Rectangle recf = new Rectangle(0, 0, width, height);
+                            ControlPaint.DrawBorder(graphic, recf, _borderColor, ButtonBorderStyle.Solid);
+                        }
 
-                    // A nonzero Result reports the message as handled; for WM_ERASEBKGND it means
-                    // the background counts as erased.
-                    message.Result = (IntPtr)1;
-                    // The DC is released only when GetDCEx returned one.
-                    ReleaseDC(message.HWnd, hdc);
+                        // A nonzero Result reports the message as handled; for WM_ERASEBKGND it
+                        // means the background counts as erased.
+                        message.Result = (IntPtr)1;
+                    }
+                    finally
+                    {
+                        // The DC is released only when GetDCEx returned one, even if drawing fails.
+                        ReleaseDC(message.HWnd, hdc);
+                    }
                 }
             }
         }
@@ -68,14 +76,23 @@ namespace PrinoNia
                 IntPtr hdc = GetDCEx(message.HWnd, (IntPtr)1, 0x21); 
                 if (hdc != IntPtr.Zero)
                 {
-                    Graphics graphic = Graphics.FromHdc(hdc);
-                    // Places the asterisk 12 px in from the right edge and centres a 12 px box
-                    // vertically. For example, width 100 and height 25 give (88, 6), since the
-                    // division is integer.
-                    Point p = new Point(width - 12, (height - 12) / 2);
-                    graphic.DrawString("*", new Font("宋体", 9), Brushes.Red, p);
-                    message.Result = (IntPtr)1;
-                    ReleaseDC(message.HWnd, hdc);
+                    try
+                    {
+                        using (Graphics graphic = Graphics.FromHdc(hdc))
+                        using (Font font = new Font("宋体", 9))
+                        {
+                            // Places the asterisk 12 px in from the right edge and centres a 12 px
+                            // box vertically. For example, width 100 and height 25 give (88, 6),
+                            // since the division is integer.
+                            Point p = new Point(width - 12, (height - 12) / 2);
+                            graphic.DrawString("*", font, Brushes.Red, p);
+                        }
+                        message.Result = (IntPtr)1;
+                    }
+                    finally
+                    {
+                        ReleaseDC(message.HWnd, hdc);
+                    }
                 }
             }
         }
