@@ -346,7 +346,6 @@ namespace CalreNo
         public void ShowImage()
         {
            
-            int x = CurrentCell.RowIndex;
             int panelMoveX = 0;
             int panelMoveY = 0;
 
@@ -357,10 +356,6 @@ namespace CalreNo
                 {
                     Rectangle rect;
                     rect = GetCellDisplayRectangle(CurrentCell.ColumnIndex, CurrentCell.RowIndex, false);
-
-                   Control p =  this;
-
-                   
 
                     // The popup is imagePanelWidth wide and four rows high, for example 450 by 92
                     // with 23-pixel rows. Its left edge is always at x = 0 of this grid.
@@ -383,7 +378,7 @@ namespace CalreNo
 
                     // The panel is parented to this grid only here, so it cannot appear before the
                     // first ShowImage call.
-                    p.Controls.Add(this.dgvPanel);
+                    this.Controls.Add(this.dgvPanel);
                     this.dgvPanel.BringToFront();
 
                     isImageShow = true;

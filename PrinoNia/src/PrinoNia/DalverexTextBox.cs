@@ -288,7 +288,7 @@ namespace PrinoNia
                 Control c = this.Parent;
                 while (c != null)
                 {
-                    if ((c as Form) != null)
+                    if (c is Form)
                     {
                         foreach (Control t in c.Controls)
                         {
@@ -356,8 +356,8 @@ namespace PrinoNia
             {
                 e.Handled = true;
             }
-            // Character 27 is Escape; it is swallowed here so the text box does not act on it.
-            if (e.KeyChar == 27)
+            // Escape is swallowed here so the text box does not act on it.
+            if (e.KeyChar == (char)Keys.Escape)
             {
                 e.Handled = true;
             }

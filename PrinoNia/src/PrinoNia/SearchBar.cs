@@ -122,7 +122,7 @@ namespace PrinoNia
                 this.Text = "";
                 if (Accept != null)
                 {
-                    Accept(sender, (EventArgs)e);
+                    Accept(sender, e);
                 }
                 tmpText = this.Text;
             }
@@ -150,11 +150,9 @@ namespace PrinoNia
         /// <returns>选择列的值</returns>
         public Object getDgvSelectedData(int colum)
         {
-            Object value = new Object();
             if (dgv.SelectedRows.Count > 0)
             {
-                value = dgv[colum, dgv.SelectedRows[0].Index].Value;
-                return value;
+                return dgv[colum, dgv.SelectedRows[0].Index].Value;
             }
             // With no selected row the current Text is returned, which can be the hint text.
             return this.Text;
@@ -166,11 +164,9 @@ namespace PrinoNia
         /// <returns>选择列的值</returns>
         public Object getDgvSelectedData(String colum)
         {
-            Object value = new Object();
             if (dgv.SelectedRows.Count > 0)
             {
-                value = dgv.SelectedRows[0].Cells[colum].Value;
-                return value;
+                return dgv.SelectedRows[0].Cells[colum].Value;
             }
             return this.Text;
         }
@@ -287,7 +283,7 @@ namespace PrinoNia
                     // Handlers read the typed text before it is cleared, and clearing it then
                     // closes the panel through TextChanged. With no Accept handler, Enter leaves
                     // the text alone.
-                    Accept(sender, (EventArgs)e);
+                    Accept(sender, e);
 
                     tmpText = this.Text;
                     this.Text = "";
@@ -340,7 +336,7 @@ namespace PrinoNia
             {
                 // sender is the grid. Unlike Enter in the box, tmpText and Text are reset even
                 // when no handler is attached.
-                Accept(sender, (EventArgs)e);
+                Accept(sender, e);
             }
             tmpText = this.Text;
              this.Text = "";
