@@ -155,7 +155,7 @@ namespace CalreNo
             this.dgv.DefaultCellStyle.BackColor = Color.FromArgb(189, 214, 247);
 
 
-            this.dgv.Leave += SreachDgv_Leave;
+            this.dgv.Leave += SearchDgv_Leave;
             this.dgv.CellDoubleClick += Dgv_RowDoubleClick;
 
 
@@ -216,8 +216,8 @@ namespace CalreNo
         public void MoveCurrentCellAndEdit(CurrentCellMoveFlag flag, int step)
         {
 
-            int columnstep = CurrentCellAddress.X;
-            int rowstep = CurrentCellAddress.Y;
+            int column = CurrentCellAddress.X;
+            int row = CurrentCellAddress.Y;
 
             // Moving above the first row or below the last puts the row index out of range. The
             // exception is swallowed, and the current cell stays where it was.
@@ -227,32 +227,32 @@ namespace CalreNo
 
                 if (flag == CurrentCellMoveFlag.LEFT)
                 {
-                    if (columnstep - step >= 0)
+                    if (column - step >= 0)
                     {
-                        columnstep -= step;
+                        column -= step;
                     }
                     else
                     {
                         // Past the first column, LEFT wraps to the end of the row before, counting
                         // on from its last column. With 5 columns and step 1, row 3 column 0 goes to
                         // row 2 column 4.
-                        rowstep -= 1;
-                        columnstep += Columns.Count - step;
+                        row -= 1;
+                        column += Columns.Count - step;
                     }
 
 
                 }
                 else if (flag == CurrentCellMoveFlag.RIGHT)
                 {
-                    if (columnstep + step < Columns.Count)
+                    if (column + step < Columns.Count)
                     {
-                        columnstep += step;
+                        column += step;
                     }
                     else
                     {
                         // Past the last column, RIGHT wraps to the start of the next row.
-                        rowstep += 1;
-                        columnstep += step - Columns.Count;
+                        row += 1;
+                        column += step - Columns.Count;
                     }
 
 
@@ -261,19 +261,19 @@ namespace CalreNo
                 {
 
 
-                    rowstep -= step;
+                    row -= step;
 
 
                 }
                 else if (flag == CurrentCellMoveFlag.DOWN)
                 {
-                    rowstep += step;
+                    row += step;
 
                 }
 
                 // A hidden target cell is skipped by restarting from the same current cell with a
                 // step one larger.
-                if (!Rows[rowstep].Cells[columnstep].Visible)
+                if (!Rows[row].Cells[column].Visible)
                 {
                     MoveCurrentCellAndEdit(flag, step+1);
                     return;
@@ -281,8 +281,8 @@ namespace CalreNo
 
 
 
-                SetCurrentCellAddressCore(columnstep, rowstep, false, false, false);
-                ClearSelection(columnstep, rowstep, true);
+                SetCurrentCellAddressCore(column, row, false, false, false);
+                ClearSelection(column, row, true);
 
                 if (CurrentCell.ReadOnly == false && CurrentCell.IsInEditMode == false && CurrentCell.Visible==true)
                 {
@@ -398,7 +398,7 @@ namespace CalreNo
         }
 
 
-        private void SreachDgv_Leave(object sender, EventArgs e)
+        private void SearchDgv_Leave(object sender, EventArgs e)
         {
         }
 

@@ -39,9 +39,9 @@ namespace ControlList
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.Name = "DalverexPicButton";
             this.Load += new System.EventHandler(this.DalverexPicButton_Load);
-            this.MouseLeave += new System.EventHandler(this.DalverexButton_MouseLeave);
-            this.MouseDown += new System.Windows.Forms.MouseEventHandler(this.DalverexButton_MouseDown);
-            this.MouseEnter += new System.EventHandler(this.DalverexButton_MouseEnter);
+            this.MouseLeave += new System.EventHandler(this.DalverexPicButton_MouseLeave);
+            this.MouseDown += new System.Windows.Forms.MouseEventHandler(this.DalverexPicButton_MouseDown);
+            this.MouseEnter += new System.EventHandler(this.DalverexPicButton_MouseEnter);
             this.ResumeLayout(false);
         }
         public Image DefaultImage
@@ -108,7 +108,7 @@ namespace ControlList
             }
         }
 
-        private void DalverexButton_MouseEnter(object sender, EventArgs e)
+        private void DalverexPicButton_MouseEnter(object sender, EventArgs e)
         {
             ChangeImage(mouseOnImage);
         }
@@ -117,12 +117,12 @@ namespace ControlList
         /// No mouse-up handler swaps the image back, so the pressed image stays until the pointer
         /// leaves.
         /// </summary>
-        private void DalverexButton_MouseDown(object sender, MouseEventArgs e)
+        private void DalverexPicButton_MouseDown(object sender, MouseEventArgs e)
         {
             ChangeImage(mouseOnClickImage);
         }
 
-        private void DalverexButton_MouseLeave(object sender, EventArgs e)
+        private void DalverexPicButton_MouseLeave(object sender, EventArgs e)
         {
             ChangeImage(mouseLeaveImage);
         }
